@@ -1,0 +1,81 @@
+using UnityEngine;
+
+public class CubeObj : MonoBehaviour
+{
+	public CubeObjPool objPool;
+
+	private static Vector3 origin = new Vector3(0f, 0f, 9f);
+
+	private TweenRotation tr;
+
+	private bool isMoving;
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	public void Show(float degree, float speed, float z)
+	{
+		// Cubes are stacked upward from (0, 0, 9) by z.
+		base.transform.localPosition = origin + Vector3.up * z;
+		TweenRotation component = base.gameObject.GetComponent<TweenRotation>();
+		component.enabled = true;
+		component.ignoreTimeScale = false;
+		component.from = Vector3.up * degree;
+		component.to = Vector3.up * 180f;
+		// The duration makes the rotation run at a constant speed in degrees per second, e.g. from
+		// 0 to 180 at 90 gives 2 s; speed 0 divides by zero.
+		component.duration = Mathf.Abs(degree - 180f) / speed;
+		component.style = UITweener.Style.Once;
+		component.PlayForward();
+		// Rewinds after PlayForward so the tween starts from its from value.
+		component.ResetToBeginning();
+		isMoving = true;
+	}
+
+	/// <summary>
+	/// Disabling the tween freezes the cube at its current angle.
+	/// </summary>
+	public void Stop()
+	{
+		TweenRotation component = base.gameObject.GetComponent<TweenRotation>();
+		component.enabled = false;
+		isMoving = false;
+	}
+
+	public bool IsMoving()
+	{
+		return isMoving;
+	}
+
+	public void ResetCubeObj()
+	{
+		base.gameObject.SetActive(false);
+		objPool.RecycleObject(base.gameObject);
+	}
+
+	public void Shine()
+	{
+		base.gameObject.GetComponent<ColorAgent>().Shine();
+	}
+
+	public float GetDegree()
+	{
+		// Unity reports Euler angles in the range 0–360.
+		return base.transform.localEulerAngles.y;
+	}
+
+	public void SetDegree(float degree)
+	{
+		base.transform.localEulerAngles = Vector3.up * degree;
+	}
+
+	public void SetColor(Color color)
+	{
+		base.gameObject.GetComponent<ColorAgent>().SetColor(color);
+	}
+}
