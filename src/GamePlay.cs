@@ -76,6 +76,10 @@ public class GamePlay : MonoBehaviour {
     void Update () {
         if (isGameRunning)
         {
+            if (Input.GetMouseButtonDown(0))
+            {
+                GetRole().Jump();
+            }
             Run();
         }
         else
@@ -194,6 +198,7 @@ public class GamePlay : MonoBehaviour {
             AddRandomCubeObj();
         }
 				playTime += Time.deltaTime;
+				CheckAndSendGift();
     }
 
 		public void Destroy () {
@@ -286,10 +291,9 @@ public class GamePlay : MonoBehaviour {
 				// One gem per 10 points; money only changes when the total crosses a multiple of
 				// 10, e.g. 19 to 21 gives 2.
 				if (this.score / 10 != money) {
+						// Only the new gems are added, so money gained meanwhile (a gift) is kept.
+						UserData.AddMoney (this.score / 10 - money);
 						money = this.score / 10;
-						// Stored money is the balance at GameStart plus gems earned this round, so
-						// it is rewritten, not added to.
-						UserData.SetMoney (initMoney + money);
 						MenuWindow.Instance.ShowMoney (false);
 				}
 				MenuWindow.Instance.ShowScore (this.score);
@@ -327,12 +331,12 @@ public class GamePlay : MonoBehaviour {
 						if (UserData.GetGiftBagCount () < 3) {
 								ShowGiftWindow();
 						} else {
-								// With the gift limit reached and no ads, the game stays paused
-								// here.
 								if (UserData.HasAds ()) {
 										AdsMgr.Instance.ShowFullScreenAds (delegate {
 												Instance.Resume ();
 										});
+								} else {
+										Instance.Resume ();
 								}
 						}
 				}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Constance
+{
+	public static double GetCurrentTime()
+	{
+		return Time.realtimeSinceStartup;
+	}
+}

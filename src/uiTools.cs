@@ -1,0 +1,4 @@
+public class uiTools
+{
+	public delegate void Callback();
+}
