@@ -207,5 +207,5 @@ public class Scene
 			+ " | role " + F(GamePlay.Instance.GetRole().transform.position.y) + " | cubes " + cubes;
 	}
 
-	private static string F(float v) => v.ToString("0.0", CultureInfo.InvariantCulture);
+	private static string F(float v) => (Math.Round(v, 1) + 0.0).ToString("0.0", CultureInfo.InvariantCulture);
 }
