@@ -66,6 +66,7 @@ public class RoundTests
 		Assert.Equal(3, UserData.GetHighestScore());
 		Assert.Contains("panels Result,Revive", s.Hud());
 		Assert.Contains("ShowBanner", Play.Out.ToString());
+		Assert.Contains("sound death\n", Play.Out.ToString());
 	}
 
 	[Fact]
