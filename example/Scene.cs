@@ -195,7 +195,7 @@ public class Scene
 	}
 
 	/// <summary>
-	/// What the screen shows: labels, open panels, the tip, the role's height and each swinging cube as height@angle.
+	/// What the screen shows: labels, open panels, the tip, the role and its height, the camera's height, the theme and each swinging cube as height@angle.
 	/// </summary>
 	public string Hud()
 	{
@@ -203,8 +203,9 @@ public class Scene
 		MoneyBehaviour money = skinPanel.activeSelf ? skin.moneyBehaviour : menu.moneyBehaviour;
 		string cubes = string.Join(" ", UnityEngine.Object.FindObjectsOfType<CubeObj>().Where(c => c.IsMoving()).Select(c => F(c.transform.localPosition.y) + "@" + F(c.GetDegree())));
 		return "score " + menu.scoreLabel.text + " | money " + money.moneyLabel.text + " | best " + menu.bestLabel.text
-			+ " | panels " + string.Join(",", panels) + (skin.tipLabel.gameObject.activeSelf ? " | tip " + skin.tipLabel.text : "")
-			+ " | role " + F(GamePlay.Instance.GetRole().transform.position.y) + " | cubes " + cubes;
+			+ " | panels " + string.Join(",", panels) + (skin.tipLabel.gameObject.activeInHierarchy ? " | tip " + skin.tipLabel.text : "")
+			+ " | role " + GamePlay.Instance.GetRole().gameObject.name + " at " + F(GamePlay.Instance.GetRole().transform.position.y)
+			+ " | camera " + F(GamePlay.Instance.cameraMover.transform.position.y) + " | theme " + Array.FindIndex(GamePlay.Instance.allThemeData, t => t.gameObject.activeSelf) + " | cubes " + cubes;
 	}
 
 	private static string F(float v) => (Math.Round(v, 1) + 0.0).ToString("0.0", CultureInfo.InvariantCulture);

@@ -27,6 +27,7 @@ public class SkinWindow : MonoBehaviour {
 	}
 	public void Hide() {
 		panel.SetActive(false);
+		MenuWindow.Instance.ShowMoney(true);
 	}
 	public void ShowMoney(bool direct) {
 		moneyBehaviour.ChangeTo(UserData.GetMoney(), direct);

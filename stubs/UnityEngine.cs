@@ -556,7 +556,7 @@ namespace UnityEngine
 			for (int i = 0; i < 3; i++)
 			{
 				float d = ea[i] + eb[i] - Math.Abs(a[i] - b[i]);
-				if (d <= 0) return false;
+				if (d <= 0.001f) return false;
 				if (d < depth) { depth = d; normal = Vector3.zero; normal[i] = a[i] >= b[i] ? 1 : -1; }
 			}
 			return true;

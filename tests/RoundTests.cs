@@ -15,7 +15,7 @@ public class RoundTests
 		Assert.True(GamePlay.Instance.allThemeData[4].gameObject.activeSelf);
 		Assert.Equal("Sky4", GamePlay.Instance.skybox.material.name);
 		s.Do("wait 1");
-		Assert.Equal("score 0 | money 0 | best 0 | panels Menu | role 0.0 | cubes ", s.Hud());
+		Assert.Equal("score 0 | money 0 | best 0 | panels Menu | role Role1 at 0.0 | camera 3.0 | theme 4 | cubes ", s.Hud());
 
 		UserData.SetCharState(2, false);
 		UserData.SetCurrentSelectedCharID(2);
@@ -108,7 +108,7 @@ public class RoundTests
 		s.Do("wait 2.5");
 		Assert.Equal(0.5f, s.menu.reviveBehaviour.filledSprite.fillAmount, 1);
 		s.Do("revive");
-		Assert.Contains("score 1 | money 0 | best 1 | panels  | role 1.0", s.Hud());
+		Assert.Contains("score 1 | money 0 | best 1 | panels  | role Role1 at 1.0", s.Hud());
 		s.Do("wait 0.6");
 		Assert.Single(Play.Swinging, c => c.transform.localPosition.y == 1);
 
