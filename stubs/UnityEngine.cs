@@ -141,7 +141,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles;
 		public static Quaternion identity => new Quaternion();
 		public static Quaternion Euler(Vector3 e) => new Quaternion { eulerAngles = e };
-		public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
 		private static Vector3 Turn(Vector3 v, int axis, float deg)
 		{
 			double r = deg * Math.PI / 180;
