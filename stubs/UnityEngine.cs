@@ -518,9 +518,10 @@ namespace UnityEngine
 				body.velocity += Physics.gravity * Time.deltaTime;
 				body.transform.position += body.velocity * Time.deltaTime;
 				List<BoxCollider> own = all.Where(c => Under(c.transform, body.transform)).ToList();
+				List<BoxCollider> others = all.Except(own).ToList();
 				foreach (bool triggers in new[] { false, true })
 					foreach (BoxCollider c in own)
-						foreach (BoxCollider o in all.Except(own))
+						foreach (BoxCollider o in others)
 						{
 							if ((c.isTrigger || o.isTrigger) != triggers) continue;
 							HashSet<(Collider, Collider)> set = triggers ? triggered : touching;
