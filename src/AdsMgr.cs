@@ -66,9 +66,8 @@ public class AdsMgr : MonoBehaviour
 	{
 		if (this.closeCb != null)
 		{
-			// The game is paused before the callback runs; the callback must restore
-			// Time.timeScale itself.
-			Time.timeScale = 0f;
+			// The game's clock runs again once the ad is closed, then the callback runs.
+			Time.timeScale = 1f;
 			this.closeCb();
 		}
 	}

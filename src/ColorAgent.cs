@@ -33,7 +33,7 @@ public class ColorAgent : MonoBehaviour
 		{
 			currentColor = x;
 			UpdateColor(currentColor);
-		}, color, 1f);
+		}, color, 1f).SetTarget(base.gameObject);
 	}
 
 	public void SetColor(Color color)

@@ -7,6 +7,7 @@ using unityTools;
 [ExecuteInEditMode]
 public class PerfectEffect : MonoBehaviour {
 	MeshFilter meshFilter;
+	Mesh mesh;
 	private Vector3[] vertices = new Vector3[8];
 	private int[] indices = new int[24];
 	private Color color = new Color(1,1,1,0);
@@ -67,7 +68,8 @@ public class PerfectEffect : MonoBehaviour {
 		indices[23] = 6;
 	}
 	public void UpdateMesh() {
-		Mesh mesh = new Mesh();
+		// One mesh per effect, made once and refilled on each update.
+		if (mesh == null) mesh = new Mesh();
 		mesh.vertices = vertices;
 		mesh.triangles = indices;
 		meshFilter = this.gameObject.GetComponent<MeshFilter>();

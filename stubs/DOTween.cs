@@ -23,6 +23,7 @@ namespace DG.Tweening
 
 		public Tweener SetEase(Ease ease) { this.ease = ease; return this; }
 		public Tweener SetDelay(float delay) { this.delay = delay; return this; }
+		public Tweener SetTarget(object target) { this.target = target; return this; }
 		public Tweener OnComplete(TweenCallback callback) { onComplete = callback; return this; }
 
 		internal bool Advance(float dt)

@@ -55,7 +55,10 @@ public class RoundTests
 		Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<PerfectStar>());
 		Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<PerfectEffect>());
 		Assert.Contains("sound perfect\n", Play.Out.ToString());
+		MeshFilter ring = UnityEngine.Object.FindObjectsOfType<PerfectEffect>()[0].GetComponent<MeshFilter>();
+		Mesh mesh = ring.mesh;
 		s.Do("wait 0.3");
+		Assert.Same(mesh, ring.mesh);
 		Assert.Equal(5, GamePlay.Instance.cameraMover.transform.localPosition.y, 3);
 		CubeObj[] cubes = UnityEngine.Object.FindObjectsOfType<CubeObj>().OrderBy(c => c.transform.localPosition.y).ToArray();
 		Assert.Equal(new[] { 0f, 1f, 2f, 3f }, cubes.Select(c => c.transform.localPosition.y));

@@ -67,9 +67,13 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void RemovedAdsStaySavedAndShowNoBanner()
+	public void AFullScreenAdRunsItsCallbackAndRemovedAdsStaySavedAndShowNoBanner()
 	{
 		Scene s = Play.Launch();
+		bool closed = false;
+		AdsMgr.Instance.ShowFullScreenAds(() => closed = true);
+		Assert.True(closed);
+		Assert.Equal(1, Time.timeScale);
 		AdsMgr.Instance.RemoveAds();
 		Assert.Contains("HideBanner", Play.Out.ToString());
 		s = Play.Launch(false);
