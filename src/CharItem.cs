@@ -5,7 +5,7 @@ public class CharItem : MonoBehaviour
 	/// <summary>
 	/// Indexed by character id; SetID needs an id from 0 to 18.
 	/// </summary>
-	public static readonly string[] IconNames = new string[19]
+	public static readonly string[] IconNames = new string[UserData.CharNum]
 	{
 		"role1", "role2", "role3", "role4", "role5", "role6", "role7", "role8", "role9", "role10",
 		"role11", "role12", "role13", "role14", "role15", "role16", "role17", "role18", "role19"

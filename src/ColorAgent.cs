@@ -25,15 +25,15 @@ public class ColorAgent : MonoBehaviour
 	{
 		// The flash starts at 1.6 times the base colour, e.g. 0.5 red becomes 0.8, then fades back
 		// to the base over 1 second.
-		currentColor.r = color.r * 1.6f;
-		currentColor.g = color.g * 1.6f;
-		currentColor.b = color.b * 1.6f;
+		currentColor.r = color.r * ColorScale;
+		currentColor.g = color.g * ColorScale;
+		currentColor.b = color.b * ColorScale;
 		UpdateColor(currentColor);
 		DOTween.To(() => currentColor, delegate(Color x)
 		{
 			currentColor = x;
 			UpdateColor(currentColor);
-		}, color, 1f).SetTarget(base.gameObject);
+		}, color, ShineTime).SetTarget(base.gameObject);
 	}
 
 	public void SetColor(Color color)

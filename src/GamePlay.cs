@@ -88,7 +88,7 @@ public class GamePlay : MonoBehaviour {
             {
                 themeIndex++;
                 // Wraps after 9 themes; assumes allThemeData holds at least 9 entries.
-                themeIndex %= 9;
+                themeIndex %= UserData.ThemeNum;
                 SelectTheme(themeIndex);
             }
         }
