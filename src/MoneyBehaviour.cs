@@ -55,6 +55,6 @@ public class MoneyBehaviour : MonoBehaviour {
 		}
 	}
 	void SetMoneyValue(int value) {
-		moneyLabel.text = string.Empty + string.Format ("{0:N0}", value);
+		moneyLabel.text = string.Format ("{0:N0}", value);
 	}
 }

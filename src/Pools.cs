@@ -9,8 +9,7 @@ public class CubeObjPool : ObjectPool  {
 	}
 	public new CubeObj GetOne(){
 		// Assumes every pooled object carries this component, or the result is null.
-		CubeObj b = ((GameObject)base.GetOne()).GetComponent<CubeObj>();
-		return b;
+		return ((GameObject)base.GetOne()).GetComponent<CubeObj>();
 	}
 }
 public class PerfectEffectPool : ObjectPool  {
@@ -20,8 +19,7 @@ public class PerfectEffectPool : ObjectPool  {
 		
 	}
   public new PerfectEffect GetOne(){
-    PerfectEffect b = ((GameObject)base.GetOne()).GetComponent<PerfectEffect>();
-		return b;
+    return ((GameObject)base.GetOne()).GetComponent<PerfectEffect>();
 	}
 }
 public class PerfectStarPool : ObjectPool {
@@ -30,8 +28,7 @@ public class PerfectStarPool : ObjectPool {
   {
   }
   public new PerfectStar GetOne(){
-    PerfectStar b = ((GameObject)base.GetOne()).GetComponent<PerfectStar>();
-		return b;
+    return ((GameObject)base.GetOne()).GetComponent<PerfectStar>();
 	}
 }
 public class TextEffectPool : ObjectPool  {
@@ -41,8 +38,7 @@ public class TextEffectPool : ObjectPool  {
 		
 	}
   public new TextEffect GetOne(){
-    TextEffect b = ((GameObject)base.GetOne()).GetComponent<TextEffect>();
-		return b;
+    return ((GameObject)base.GetOne()).GetComponent<TextEffect>();
 	}
 }
 public class BubbleEffectPool : ObjectPool {
@@ -51,8 +47,7 @@ public class BubbleEffectPool : ObjectPool {
   {
   }
   public new BubbleEffect GetOne(){
-    BubbleEffect b = ((GameObject)base.GetOne()).GetComponent<BubbleEffect>();
-		return b;
+    return ((GameObject)base.GetOne()).GetComponent<BubbleEffect>();
 	}
 }
 public class SoundEffectPool : ObjectPool {
@@ -61,7 +56,6 @@ public class SoundEffectPool : ObjectPool {
   {
   }
   public new SoundEffect GetOne(){
-    SoundEffect b = ((GameObject)base.GetOne()).GetComponent<SoundEffect>();
-		return b;
+    return ((GameObject)base.GetOne()).GetComponent<SoundEffect>();
 	}
 }

@@ -37,8 +37,7 @@ public class RoleMgr : MonoBehaviour {
 
 		// Prefabs are named from 1, so id 0 loads Role/Role1.
 		GameObject go = GameObject.Instantiate(Resources.Load("Role/Role" + (id + 1))) as GameObject;
-		Role tmp = go.GetComponent<Role>();
-		role = tmp;
+		role = go.GetComponent<Role>();
 	}
 
 	public Role GetRole()

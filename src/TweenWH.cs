@@ -14,7 +14,7 @@ public class TweenWH : TweenVec2
 
 	public static TweenWH Add(GameObject g, float duration, int width, int height)
 	{
-		return Add<TweenWH>(g, duration, (float)width, (float)height);
+		return Add<TweenWH>(g, duration, width, height);
 	}
 
 	protected UIWidget GetWidget()
@@ -30,7 +30,7 @@ public class TweenWH : TweenVec2
 		get
 		{
 			UIWidget wgt = GetWidget();
-			return new Vector2((float)wgt.width, (float)wgt.height);
+			return new Vector2(wgt.width, wgt.height);
 		}
 		set
 		{
