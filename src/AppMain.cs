@@ -26,7 +26,7 @@ public class AppMain : MonoBehaviour
 			Init();
 		}
 		if (Input.GetKeyDown(KeyCode.Escape)) {
-		    BackKeyManager.callEvnet();
+		    BackKeyManager.callEvent();
 		}
 		// Update callbacks run before invoke callbacks within the same frame.
 		_HandleUpdateFuncs();

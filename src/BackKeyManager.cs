@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class BackKeyManager
 {
-	public static void callEvnet()
+	public static void callEvent()
 	{
 		Application.Quit();
 	}

@@ -40,13 +40,13 @@ public class BubbleMgr : MonoBehaviour
 			maxTime = Random.Range(0.2f, 2f);
 			// Re-rolls until both coordinates are at least 2 from zero, so bubbles spawn away from
 			// the centre axes, e.g. (3, -2.5) but never (0.5, 4).
-			Vector2 vector = Random.insideUnitCircle * 5f;
-			while (Mathf.Abs(vector.x) < 2f || Mathf.Abs(vector.y) < 2f)
+			Vector2 pos = Random.insideUnitCircle * 5f;
+			while (Mathf.Abs(pos.x) < 2f || Mathf.Abs(pos.y) < 2f)
 			{
-				vector = Random.insideUnitCircle * 5f;
+				pos = Random.insideUnitCircle * 5f;
 			}
-			BubbleEffect one = bubbleEffectPool.GetOne();
-			one.Play(new Vector3(vector.x, 0f, vector.y));
+			BubbleEffect bubble = bubbleEffectPool.GetOne();
+			bubble.Play(new Vector3(pos.x, 0f, pos.y));
 		}
 	}
 }

@@ -6,24 +6,24 @@ public class CameraMover : MonoBehaviour
 
 	public void InitCamera()
 	{
-		TweenPosition component = base.gameObject.GetComponent<TweenPosition>();
+		TweenPosition tween = base.gameObject.GetComponent<TweenPosition>();
 		// Starting from the current local position avoids a jump if a tween is already running.
-		component.from = base.transform.localPosition;
-		component.to = new Vector3(0f, 3f, -13f);
-		component.duration = 0.5f;
-		component.ResetToBeginning();
-		component.PlayForward();
+		tween.from = base.transform.localPosition;
+		tween.to = new Vector3(0f, 3f, -13f);
+		tween.duration = 0.5f;
+		tween.ResetToBeginning();
+		tween.PlayForward();
 	}
 
 	public void MoveUp(float dis)
 	{
-		TweenPosition component = base.gameObject.GetComponent<TweenPosition>();
-		component.from = base.transform.localPosition;
+		TweenPosition tween = base.gameObject.GetComponent<TweenPosition>();
+		tween.from = base.transform.localPosition;
 		// Moves relative to where the camera is now, so repeated calls stack, e.g. 3 calls of 1
 		// rise by 3.
-		component.to = component.from + Vector3.up * dis;
-		component.duration = 0.3f;
-		component.ResetToBeginning();
-		component.PlayForward();
+		tween.to = tween.from + Vector3.up * dis;
+		tween.duration = 0.3f;
+		tween.ResetToBeginning();
+		tween.PlayForward();
 	}
 }

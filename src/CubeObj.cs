@@ -22,18 +22,18 @@ public class CubeObj : MonoBehaviour
 	{
 		// Cubes are stacked upward from (0, 0, 9) by z.
 		base.transform.localPosition = origin + Vector3.up * z;
-		TweenRotation component = base.gameObject.GetComponent<TweenRotation>();
-		component.enabled = true;
-		component.ignoreTimeScale = false;
-		component.from = Vector3.up * degree;
-		component.to = Vector3.up * 180f;
+		TweenRotation tween = base.gameObject.GetComponent<TweenRotation>();
+		tween.enabled = true;
+		tween.ignoreTimeScale = false;
+		tween.from = Vector3.up * degree;
+		tween.to = Vector3.up * 180f;
 		// The duration makes the rotation run at a constant speed in degrees per second, e.g. from
 		// 0 to 180 at 90 gives 2 s; speed 0 divides by zero.
-		component.duration = Mathf.Abs(degree - 180f) / speed;
-		component.style = UITweener.Style.Once;
-		component.PlayForward();
+		tween.duration = Mathf.Abs(degree - 180f) / speed;
+		tween.style = UITweener.Style.Once;
+		tween.PlayForward();
 		// Rewinds after PlayForward so the tween starts from its from value.
-		component.ResetToBeginning();
+		tween.ResetToBeginning();
 		isMoving = true;
 	}
 
@@ -42,8 +42,8 @@ public class CubeObj : MonoBehaviour
 	/// </summary>
 	public void Stop()
 	{
-		TweenRotation component = base.gameObject.GetComponent<TweenRotation>();
-		component.enabled = false;
+		TweenRotation tween = base.gameObject.GetComponent<TweenRotation>();
+		tween.enabled = false;
 		isMoving = false;
 	}
 

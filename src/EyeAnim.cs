@@ -35,11 +35,11 @@ public class EyeAnim : MonoBehaviour
 	public void ActionEye()
 	{
 		// One shared random offset of at most 0.1 keeps both eyes looking the same way.
-		Vector2 vector = Random.insideUnitCircle * 0.1f;
+		Vector2 offset = Random.insideUnitCircle * 0.1f;
 		if (eye1 != null)
 		{
 			// Offsets are taken from the Awake position, so repeated calls never drift.
-			Vector3 p = eye1OriginPos + new Vector3(vector.x, vector.y, 0f);
+			Vector3 p = eye1OriginPos + new Vector3(offset.x, offset.y, 0f);
 			DOTween.To(() => eye1.transform.localPosition, delegate(Vector3 x)
 			{
 				eye1.transform.localPosition = x;
@@ -47,7 +47,7 @@ public class EyeAnim : MonoBehaviour
 		}
 		if (eye2 != null)
 		{
-			Vector3 p2 = eye2OriginPos + new Vector3(vector.x, vector.y, 0f);
+			Vector3 p2 = eye2OriginPos + new Vector3(offset.x, offset.y, 0f);
 			DOTween.To(() => eye2.transform.localPosition, delegate(Vector3 x)
 			{
 				eye2.transform.localPosition = x;

@@ -5,7 +5,7 @@ class UTweenEraseHelper
 	/// <summary>
 	/// Maps each UTweenEaseType to the matching easing function of the same family and direction.
 	/// </summary>
-	public static Easings GetErasings(UTweenEaseType type)
+	public static Easings GetEasings(UTweenEaseType type)
 	{
 		switch (type) {
 		case UTweenEaseType.LinearNone:

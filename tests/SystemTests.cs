@@ -124,7 +124,7 @@ public class SystemTests
 
 		foreach (UTweenEaseType type in Enum.GetValues<UTweenEaseType>())
 		{
-			System.Reflection.MethodInfo ease = UTweenEraseHelper.GetErasings(type).Method;
+			System.Reflection.MethodInfo ease = UTweenEraseHelper.GetEasings(type).Method;
 			Type family = ease.DeclaringType.IsGenericType ? ease.DeclaringType.GetGenericArguments()[0] : ease.DeclaringType;
 			Assert.Equal(type.ToString(), family.Name + ease.Name.Substring(4));
 		}
