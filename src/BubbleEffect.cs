@@ -25,16 +25,16 @@ public class BubbleEffect : MonoBehaviour
 	/// </summary>
 	public void Play(Vector3 pos)
 	{
-		base.transform.parent = BubbleMgr.Instance.bubbleEffectRoot;
-		base.transform.position = pos;
-		base.gameObject.SetActive(true);
+		transform.parent = BubbleMgr.Instance.bubbleEffectRoot;
+		transform.position = pos;
+		gameObject.SetActive(true);
 		ps.Play();
 		isPlaying = true;
 	}
 
 	public void ResetBubbleEffect()
 	{
-		base.gameObject.SetActive(false);
-		BubbleMgr.Instance.GetBubbleEffectPool().RecycleObject(base.gameObject);
+		gameObject.SetActive(false);
+		BubbleMgr.Instance.GetBubbleEffectPool().RecycleObject(gameObject);
 	}
 }

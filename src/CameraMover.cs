@@ -6,9 +6,9 @@ public class CameraMover : MonoBehaviour
 
 	public void InitCamera()
 	{
-		TweenPosition tween = base.gameObject.GetComponent<TweenPosition>();
+		TweenPosition tween = gameObject.GetComponent<TweenPosition>();
 		// Starting from the current local position avoids a jump if a tween is already running.
-		tween.from = base.transform.localPosition;
+		tween.from = transform.localPosition;
 		tween.to = new Vector3(0f, 3f, -13f);
 		tween.duration = 0.5f;
 		tween.ResetToBeginning();
@@ -17,8 +17,8 @@ public class CameraMover : MonoBehaviour
 
 	public void MoveUp(float dis)
 	{
-		TweenPosition tween = base.gameObject.GetComponent<TweenPosition>();
-		tween.from = base.transform.localPosition;
+		TweenPosition tween = gameObject.GetComponent<TweenPosition>();
+		tween.from = transform.localPosition;
 		// Moves relative to where the camera is now, so repeated calls stack, e.g. 3 calls of 1
 		// rise by 3.
 		tween.to = tween.from + Vector3.up * dis;

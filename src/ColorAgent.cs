@@ -33,7 +33,7 @@ public class ColorAgent : MonoBehaviour
 		{
 			currentColor = x;
 			UpdateColor(currentColor);
-		}, color, ShineTime).SetTarget(base.gameObject);
+		}, color, ShineTime).SetTarget(gameObject);
 	}
 
 	public void SetColor(Color color)
@@ -44,7 +44,7 @@ public class ColorAgent : MonoBehaviour
 		this.color.b = color.b;
 		// Stops tweens that use this GameObject as their target so the new colour is not
 		// overwritten.
-		DOTween.Kill(base.gameObject);
+		DOTween.Kill(gameObject);
 		UpdateColor(this.color);
 	}
 

@@ -21,8 +21,8 @@ public class CubeObj : MonoBehaviour
 	public void Show(float degree, float speed, float z)
 	{
 		// Cubes are stacked upward from (0, 0, 9) by z.
-		base.transform.localPosition = origin + Vector3.up * z;
-		TweenRotation tween = base.gameObject.GetComponent<TweenRotation>();
+		transform.localPosition = origin + Vector3.up * z;
+		TweenRotation tween = gameObject.GetComponent<TweenRotation>();
 		tween.enabled = true;
 		tween.ignoreTimeScale = false;
 		tween.from = Vector3.up * degree;
@@ -42,7 +42,7 @@ public class CubeObj : MonoBehaviour
 	/// </summary>
 	public void Stop()
 	{
-		TweenRotation tween = base.gameObject.GetComponent<TweenRotation>();
+		TweenRotation tween = gameObject.GetComponent<TweenRotation>();
 		tween.enabled = false;
 		isMoving = false;
 	}
@@ -54,28 +54,28 @@ public class CubeObj : MonoBehaviour
 
 	public void ResetCubeObj()
 	{
-		base.gameObject.SetActive(false);
-		objPool.RecycleObject(base.gameObject);
+		gameObject.SetActive(false);
+		objPool.RecycleObject(gameObject);
 	}
 
 	public void Shine()
 	{
-		base.gameObject.GetComponent<ColorAgent>().Shine();
+		gameObject.GetComponent<ColorAgent>().Shine();
 	}
 
 	public float GetDegree()
 	{
 		// Unity reports Euler angles in the range 0–360.
-		return base.transform.localEulerAngles.y;
+		return transform.localEulerAngles.y;
 	}
 
 	public void SetDegree(float degree)
 	{
-		base.transform.localEulerAngles = Vector3.up * degree;
+		transform.localEulerAngles = Vector3.up * degree;
 	}
 
 	public void SetColor(Color color)
 	{
-		base.gameObject.GetComponent<ColorAgent>().SetColor(color);
+		gameObject.GetComponent<ColorAgent>().SetColor(color);
 	}
 }

@@ -18,7 +18,7 @@ public class SoundEffect : MonoBehaviour
 
 	public void Play(AudioClip clip)
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		audioSource.clip = clip;
 		audioSource.Play();
 		isPlaying = true;
@@ -26,7 +26,7 @@ public class SoundEffect : MonoBehaviour
 
 	public void ResetSoundEffect()
 	{
-		base.gameObject.SetActive(false);
-		SoundMgr.Instance.GetSoundEffectPool().RecycleObject(base.gameObject);
+		gameObject.SetActive(false);
+		SoundMgr.Instance.GetSoundEffectPool().RecycleObject(gameObject);
 	}
 }
